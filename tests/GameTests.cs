@@ -54,4 +54,23 @@ public class GameTests
         Assert.True(Host.quit);
         Assert.Equal("Menu", Scene);
     }
+
+    [Fact]
+    public void IntroPlaysTheCutSceneThenLoadsMain()
+    {
+        Load("Intro");
+        Assert.StartsWith("Long ago", Host.Find<Text>().Single().text);
+        IntroScript intro = Host.Find<IntroScript>().Single();
+        Host.Run(7.1f);
+        Assert.True(intro.mosesAnim.GetBool("isWalking"));
+        Vector3 start = intro.transform.position;
+        Host.Run(6.4f);
+        Assert.False(intro.mosesAnim.GetBool("isWalking"));
+        Assert.NotEqual(start, intro.transform.position);
+        Host.Run(16.5f);
+        Assert.Equal("MOSES and the HIGH PRIESTS then started making the ULTIMATE WEAPON: the ARK!", intro.text.text);
+        Assert.True(intro.ui1.activeSelf);
+        Host.Run(5.1f);
+        Assert.Equal("Main", Scene);
+    }
 }
