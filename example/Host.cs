@@ -61,7 +61,19 @@ public static class Host
             RectTransform item = Vector3.Distance(marker, cursor.quit.position) < Vector3.Distance(marker, cursor.start.position) ? cursor.quit : cursor.start;
             screen += " marker at " + item.GetComponent<Text>().text;
         }
+
+        PowerScript power = Find<PowerScript>().FirstOrDefault();
+        if (power != null)
+        {
+            screen += $" | Ark {power.transform.position} HP {power.hp} MP {power.mp} {power.activePower}, soldiers {Find<SoldierScript>().Count()}";
+            screen += $", water {Tagged("WaterTrigger")}, rock {Tagged("RockTrigger")}";
+        }
         return screen;
+    }
+
+    private static int Tagged(string tag)
+    {
+        return Engine.objects.Count(o => o.CompareTag(tag));
     }
 
     public static IEnumerable<T> Find<T>() where T : Component
