@@ -86,7 +86,9 @@ public static class Scenes
         power.fireballTarget = Point("FireballTarget", new Vector3(0, 0, 0), true).transform;
         power.fireballTarget.parent = ark.transform;
         power.fireballTarget.localPosition = new Vector3(0, 0, 2);
-        power.fireball = new GameObject("Fireball");
+        // The fireball is a prefab: not a scene object.
+        power.fireball = Body("Untagged", 0, 0, 0.5f, true);
+        power.fireball.AddComponent<FireballScript>().speed = 20;
         Engine.objects.Remove(power.fireball);
 
         CameraBehavior view = Point("Camera", new Vector3(20, 15, -20), true).AddComponent<CameraBehavior>();

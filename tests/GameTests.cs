@@ -81,6 +81,13 @@ public class GameTests
         return Host.Find<PowerScript>().Single();
     }
 
+    private static void PressE(PowerScript power, int mp)
+    {
+        power.mp = mp;
+        Host.Run(0.1f);
+        Host.Run(0.1f, KeyCode.E);
+    }
+
     [Fact]
     public void CameraOpeningLetsTheArkMoveAndShowsTheObjective()
     {
@@ -162,12 +169,9 @@ public class GameTests
         Host.Run(3, KeyCode.W);
         WaterTriggerScript water = Host.Find<WaterTriggerScript>().Single();
         Assert.True(water.dialogBox.activeSelf);
-        power.mp = 29;
-        Host.Run(0.1f, KeyCode.E);
+        PressE(power, 29);
         Assert.Equal(29, power.mp);
-        power.mp = 100;
-        Host.Run(0.1f);
-        Host.Run(0.1f, KeyCode.E);
+        PressE(power, 100);
         Assert.Equal(70, power.mp);
         Host.Run(3);
         Assert.True(water == null && water.water == null && water.waterCollider == null);
@@ -184,12 +188,9 @@ public class GameTests
         Host.Run(2, KeyCode.W, KeyCode.Alpha2);
         RockTriggerScript rock = Host.Find<RockTriggerScript>().First(r => r.CompareTag("RockTrigger"));
         Assert.True(rock.dialogBox.activeSelf);
-        power.mp = 99;
-        Host.Run(0.1f, KeyCode.E);
+        PressE(power, 99);
         Assert.True(rock != null);
-        power.mp = 100;
-        Host.Run(0.1f);
-        Host.Run(0.1f, KeyCode.E);
+        PressE(power, 100);
         Assert.Equal(0, power.mp);
         Assert.True(rock == null);
         Assert.False(rock.dialogBox.activeSelf);
@@ -209,5 +210,23 @@ public class GameTests
         Assert.Equal(90, power.hp);
         Host.Run(20);
         Assert.Equal("Over", Scene);
+    }
+
+    [Fact]
+    public void FireCostsTwentyMpAndKillsTheSoldierInFront()
+    {
+        PowerScript power = Tutorial();
+        power.transform.position = new Vector3(0, 0, 38);
+        SoldierScript soldier = Host.Find<SoldierScript>().First();
+        Host.Run(0.1f, KeyCode.Alpha3);
+        PressE(power, 19);
+        Assert.Equal(19, power.mp);
+        PressE(power, 100);
+        Assert.Equal(80, power.mp);
+        Assert.Single(Host.Find<FireballScript>());
+        Host.Run(1);
+        Assert.True(soldier.soldierMesh == null && soldier == null);
+        Assert.Single(Host.Find<SoldierScript>());
+        Assert.Empty(Host.Find<FireballScript>());
     }
 }
