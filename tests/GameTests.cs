@@ -119,6 +119,14 @@ public class GameTests
         Host.Run(1, KeyCode.D);
         Host.Run(1, KeyCode.W);
         Assert.Equal(5, ark.position.x, 1);
+
+        ark.position = new Vector3(0, 0, 47);
+        ark.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        Host.Run(1, KeyCode.W);
+        Assert.True(ark.position.z < 49);
+        Host.Run(0.2f, KeyCode.S);
+        Host.Run(0.2f, KeyCode.W);
+        Assert.True(ark.position.z > 48);
     }
 
     [Fact]

@@ -85,7 +85,7 @@ public class ArkBehavior : MonoBehaviour
 
     private void OnCollisionExit(Collision collision)
     {
-        if (collision.collider.CompareTag("Barrier"))
+        if (collision.collider.CompareTag("Barrier") || collision.collider.CompareTag("Enemy"))
         {
             canMoveForward = true;
         }
