@@ -88,9 +88,7 @@ public class PowerScript : MonoBehaviour
                 mpRecover = -5;
             } else if (activePower == Powers.FORCE_FIRE && mp>=20)
             {
-                Vector3 position;
-                position = new Vector3(fireballTarget.position.x, fireballTarget.position.y, fireballTarget.position.z);
-                Instantiate(fireball, position, transform.rotation);
+                Instantiate(fireball, fireballTarget.position, transform.rotation);
                 mp -= 20;
             }
         }
