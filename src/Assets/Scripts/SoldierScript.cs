@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class SoldierScript : MonoBehaviour
 {
-    private Transform distance;
-    private float offset;
+    private Transform player;
+    private float distance;
     public float range;
     public PowerScript arkBehave;
     public float speed;
@@ -29,17 +29,17 @@ public class SoldierScript : MonoBehaviour
             Destroy(gameObject);
         }
 
-        distance = GameObject.FindGameObjectWithTag("Player").transform;
-        offset = Vector3.Distance(transform.position, distance.position);
+        player = GameObject.FindGameObjectWithTag("Player").transform;
+        distance = Vector3.Distance(transform.position, player.position);
 
-        if (offset <= range && offset >= 3.4f)
+        if (distance <= range && distance >= 3.4f)
         {
-            transform.LookAt(distance.position);
+            transform.LookAt(player.position);
             transform.position += transform.forward * speed * Time.deltaTime;
             isAttack = false;
             firstAttack = true;
         }
-        else if (offset<3.4f)
+        else if (distance<3.4f)
         {
             isAttack = true;
         }
