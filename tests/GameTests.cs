@@ -1,4 +1,4 @@
-// The jobs of design.md, run through the scenes that the example builds, frame by frame as the host does.
+// The game played through the scenes that the example builds, frame by frame as the host does.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
